@@ -123,7 +123,7 @@ public class HttpRequest {
 		byte[] data = br.ReadBytes(packetSize - HTTP_RECEIVE_HEAD_LEN);
 		// handle
         if(receiveMsg != null){
-
+            receiveMsg(protocol, new System.Collections.Generic.List<int> { result }, Encoding.UTF8.GetString(data));
         }
 
 		br.Close();

@@ -1,6 +1,4 @@
 using System;
-using Config;
-using Network;
 using UnityEngine;
 using DG.Tweening;
 using System.Security.Cryptography;

@@ -75,7 +75,7 @@ public class VersionCheck : MonoBehaviour
         DelUpdatePath = Application.persistentDataPath + "/update_del";
         appVersioFileName = "/appVersion";
         var localAssetVersionPath = UpdatePath + "/version";
-        RemoveHotUpdateResWhenAppUpdate();
+        StartCoroutine(RemoveHotUpdateResWhenAppUpdate());
         // A missing or badly signed update version means there is nothing to compare, so the game
         // starts as it is.
         if (!File.Exists(localAssetVersionPath))

@@ -1,0 +1,7 @@
+/// <summary>
+/// How a bullet flies.
+/// </summary>
+public enum BulletType
+{
+    Line,
+}
