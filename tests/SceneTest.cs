@@ -64,6 +64,17 @@ public abstract class SceneTest : IDisposable
         EngineHost.RunFrames(count, deltaTime);
     }
 
+    /// <summary>Runs frames until the condition holds, giving other threads time between them.</summary>
+    protected static bool RunUntil(Func<bool> condition, float deltaTime = 1 / 30f, int frames = 300)
+    {
+        for (var i = 0; i < frames && !condition(); i++)
+        {
+            EngineHost.RunFrame(deltaTime);
+            System.Threading.Thread.Sleep(10);
+        }
+        return condition();
+    }
+
     protected static bool Logged(string text)
     {
         return EngineHost.Logs.Any(l => l.Contains(text));
