@@ -44,7 +44,8 @@ public class NetworkTests : SceneTest
     {
         var accept = listener.AcceptSocketAsync();
         network.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, events.Add);
-        Assert.True(RunUntil(() => events.Contains(1)));
+        // Short frames, so that a slow machine does not reach the game's 2 s connect timeout first.
+        Assert.True(RunUntil(() => events.Contains(1), 0.005f));
         return accept.Result;
     }
 
