@@ -35,7 +35,7 @@ public class SceneBehaviourTests : SceneTest
     public void CameraAndDeviceBehaviours()
     {
         var camera = new GameObject("CityCamera").AddComponent<CityFollow>();
-        camera.transform.rotation = Quaternion.Euler(90, 0, 0);
+        camera.transform.rotation = Quaternion.Euler(new Vector3(90, 0, 0));
         camera.delta = 10;
         Frames(3);
         Assert.Equal(new Vector3(0, -0.3f, 0), camera.transform.position);

@@ -16,8 +16,8 @@ namespace DG.Tweening
             return playing;
         }
 
-        /// <summary>Stops the tween, first setting its end value when complete is true.</summary>
-        public virtual void Kill(bool complete = false)
+        /// <summary>Stops the tween where it is.</summary>
+        public void Kill(bool complete)
         {
             playing = false;
         }
@@ -37,15 +37,6 @@ namespace DG.Tweening
             this.from = from;
             this.to = to;
             this.duration = duration;
-        }
-
-        public override void Kill(bool complete = false)
-        {
-            if (complete && playing)
-            {
-                setter(to);
-            }
-            base.Kill(complete);
         }
 
         internal void Advance(float delta)

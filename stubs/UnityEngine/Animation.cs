@@ -144,7 +144,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
     }
 
     public sealed class BoxCollider : Collider
@@ -170,7 +169,7 @@ namespace UnityEngine
             return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
         }
 
-        /// <summary>The nearest box of an active, enabled BoxCollider on a layer in the mask.</summary>
+        /// <summary>The nearest box of a BoxCollider on an active object on a layer in the mask.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();
@@ -178,7 +177,7 @@ namespace UnityEngine
             var hit = false;
             foreach (var go in EngineHost.Objects.Where(o => o.activeInHierarchy && (layerMask & (1 << o.layer)) != 0))
             {
-                foreach (var box in go.GetComponents<BoxCollider>().Where(b => b.enabled))
+                foreach (var box in go.GetComponents<BoxCollider>())
                 {
                     float distance;
                     if (HitBox(ray, box, out distance) && distance <= best)

@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Text.Json;
 using System.Text.Json.Serialization.Metadata;
 
@@ -81,7 +80,6 @@ namespace UnityEngine
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
         public bool isDone { get { return true; } }
-        public string text { get { return bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes); } }
     }
 
     public class AssetBundle : Object

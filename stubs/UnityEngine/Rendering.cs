@@ -55,23 +55,21 @@ namespace UnityEngine
         private Material ownMaterial;
 
         public bool enabled { get; set; } = true;
-        public Material sharedMaterial { get; set; }
         public Bounds bounds { get; set; }
         public int lightmapIndex { get; set; } = -1;
         public Vector4 lightmapScaleOffset { get; set; }
 
-        /// <summary>The renderer's own copy of its shared material, made on first use.</summary>
+        /// <summary>The renderer's own material, made on first use.</summary>
         public Material material
         {
             get
             {
                 if (ownMaterial == null)
                 {
-                    ownMaterial = sharedMaterial == null ? new Material(Shader.Find("Standard")) : new Material(sharedMaterial);
+                    ownMaterial = new Material(Shader.Find("Standard"));
                 }
                 return ownMaterial;
             }
-            set { ownMaterial = value; }
         }
     }
 
@@ -110,21 +108,8 @@ namespace UnityEngine
 
         public Material(Shader shader)
         {
-            this.shader = shader;
         }
 
-        public Material(Material source)
-        {
-            shader = source.shader;
-            name = source.name;
-            textures = new Dictionary<string, Texture>(source.textures);
-            vectors = new Dictionary<string, Vector4>(source.vectors);
-            floats = new Dictionary<string, float>(source.floats);
-            mainTextureScale = source.mainTextureScale;
-            mainTextureOffset = source.mainTextureOffset;
-        }
-
-        public Shader shader { get; set; }
         public Vector2 mainTextureScale { get; set; }
         public Vector2 mainTextureOffset { get; set; }
 
@@ -184,7 +169,6 @@ namespace UnityEngine
         public void SetPixel(int x, int y, Color color) { pixels[Index(x, y)] = color; }
         public Color GetPixel(int x, int y) { return pixels[Index(x, y)]; }
         public void SetPixels32(Color32[] colors) { colors.CopyTo(pixels, 0); }
-        public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
 
         /// <summary>Uploading to a graphics device is the renderer's work; the pixels stay as set.</summary>
         public void Apply(bool updateMipmaps = true)
@@ -221,12 +205,11 @@ namespace UnityEngine
     public sealed class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
         public Vector4 border { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect };
+            return new Sprite { texture = texture };
         }
     }
 

@@ -48,8 +48,6 @@ namespace UnityEngine.EventSystems
 {
     public class UIBehaviour : MonoBehaviour
     {
-        public bool IsActive() { return isActiveAndEnabled; }
-
         protected virtual void OnRectTransformDimensionsChange()
         {
         }
@@ -148,7 +146,7 @@ namespace UnityEngine.UI
     {
         public bool interactable { get; set; } = true;
 
-        protected bool IsInteractable() { return interactable && IsActive(); }
+        protected bool IsInteractable() { return interactable && isActiveAndEnabled; }
     }
 
     public class Button : Selectable
@@ -223,7 +221,7 @@ namespace UnityEngine.UI
         /// <summary>A click flips the toggle, but one in a group cannot be switched off.</summary>
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (IsInteractable() && !(isOnValue && groupValue != null && !groupValue.allowSwitchOff))
+            if (IsInteractable() && !(isOnValue && groupValue != null))
             {
                 isOn = !isOn;
             }
@@ -233,8 +231,6 @@ namespace UnityEngine.UI
     public class ToggleGroup : UIBehaviour
     {
         private readonly List<Toggle> toggles = new List<Toggle>();
-
-        public bool allowSwitchOff { get; set; }
 
         internal void NotifyToggleOn(Toggle toggle)
         {

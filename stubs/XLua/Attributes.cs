@@ -7,7 +7,6 @@ namespace XLua
     public enum GenFlag
     {
         No = 0,
-        GCOptimize = 1,
     }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Field | AttributeTargets.Property)]
