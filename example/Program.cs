@@ -9,7 +9,6 @@ public static class BootScene
 {
     public static void Main(string[] args)
     {
-        EngineHost.Reset();
         if (args.Length > 0)
         {
             EngineHost.PersistentDataPath = args[0];

@@ -99,7 +99,7 @@ public class NetworkTests : SceneTest
     }
 
     [Fact]
-    public void HttpAnswerReachesTheReceiveFunction()
+    public async Task HttpAnswerReachesTheReceiveFunction()
     {
         var url = "http://127.0.0.1:" + FreePort() + "/";
         var listener = new HttpListener();
@@ -120,7 +120,7 @@ public class NetworkTests : SceneTest
         network.sendHttp(url, 7, Encoding.UTF8.GetBytes("ask"));
         Assert.True(RunUntil(() => received.Count == 1));
 
-        Assert.Equal("POST text/html;charset=UTF-8 0,9,0,7,0,0,97,115,107", serve.Result);
+        Assert.Equal("POST text/html;charset=UTF-8 0,9,0,7,0,0,97,115,107", await serve);
         Assert.Equal("7 -1 answer", received[0]);
         listener.Stop();
     }
