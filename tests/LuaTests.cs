@@ -8,6 +8,7 @@ using Xunit;
 public class LuaTests : SceneTest
 {
     private string StreamingLua { get { return Path.Combine(Application.streamingAssetsPath, "lua"); } }
+    private string UpdateLua { get { return Path.Combine(Application.persistentDataPath, "update", "lua"); } }
 
     private GameObject StartLua(string main)
     {
@@ -23,7 +24,7 @@ public class LuaTests : SceneTest
     [Fact]
     public void MainRunsFromTheUpdateFolderFirstAndDrivesTheGame()
     {
-        WriteFile(Path.Combine(VersionCheckUpdateLua(), "main.txt"), LuaFile(@"
+        WriteFile(Path.Combine(UpdateLua, "main.txt"), LuaFile(@"
             local json = require 'rapidjson'
             local sub = require 'game.sub'
             CS.UnityEngine.Debug.Log('main from update, ' .. sub.name .. ', ' .. json.encode({ n = 1 }) .. ', ' .. json.decode('[4,5]')[2])
@@ -51,11 +52,6 @@ public class LuaTests : SceneTest
         var bundle = Path.Combine(dir, "bundle");
         File.WriteAllBytes(bundle, Signed(landavio.XXTEA.Encrypt(new byte[] { 1, 2, 3 }, LuaManager.XXTEA_KEY)));
         Assert.Equal(new byte[] { 1, 2, 3 }, LuaManager.VerifyBundle(new WWW(bundle)).bytes);
-    }
-
-    private string VersionCheckUpdateLua()
-    {
-        return Path.Combine(Application.persistentDataPath, "update", "lua");
     }
 
     [Fact]
