@@ -107,4 +107,46 @@ public class LuaTests : SceneTest
         Assert.Equal(false, results[8]);
         Assert.Contains("c# exception", (string)results[9]);
     }
+
+    [Fact]
+    public void LuaReachesDelegatesExtensionsRefResultsAndBytesAsXLuaServesThem()
+    {
+        var unit = new GameObject("Unit", typeof(Animator), typeof(AniCallback), typeof(TweenPos));
+        var attacked = 0;
+        unit.GetComponent<AniCallback>().OnAttack = () => attacked++;
+        new GameObject("Panel", typeof(RectTransform));
+        new GameObject("Network").AddComponent<NetworkManager>();
+        Util.Init(VersionCheck.cfg_ras);
+        StartLua("");
+
+        var results = LuaManager.luaEnv.DoString(@"
+            local unit = CS.UnityEngine.GameObject.Find('Unit')
+            local callback = unit:GetComponent('AniCallback')
+            callback.OnAttack()
+            callback:SetPlayEffectAct(function(index) effect = index end)
+            callback.PlayEffectAct(4)
+            local tween = unit:GetComponent('TweenPos')
+            tween.mCallBack = function() tweened = true end
+            tween.mCallBack()
+            local animator = unit:GetComponent('Animator')
+            animator:FightPlayAni(4, false)
+            local t = unit.transform
+            t:setPosition(1, 2, 3)
+            local x, y, z = t:getPosition(0, 0, 0)
+            local sx, sy, sz = CS.UnityEngineTransformExtention.getPosition(t, 0, 0, 0)
+            local rect = CS.UnityEngine.GameObject.Find('Panel'):GetComponent('RectTransform')
+            rect:AddLocalPositionOffest(1, 0, 0)
+            rect:AddLocalPositionOffest(0, 2, 0)
+            local XXTEA = CS.landavio.XXTEA
+            local zipped = CS.GZipUtil.CompressString('text 中文')
+            local net = CS.UnityEngine.GameObject.Find('Network'):GetComponent('NetworkManager')
+            local sent = pcall(function() net:sendHttp('http://127.0.0.1:9/', 5, 'text') end)
+            return effect, tweened, unit:IsNull(), animator:bDoFirstSkill(), t:getPositionArray()[2], x, y, z, sx, sy, sz,
+                rect.localPosition.x + rect.localPosition.y, XXTEA.Decrypt(XXTEA.Encrypt('a\200b', 'key'), 'key'),
+                #CS.GZipUtil.DecompressString(zipped), sent, function(signed) return CS.Util.VerifyRsa(signed) end");
+
+        Assert.Equal(1, attacked);
+        Assert.Equal(new object[] { 4.0, true, false, true, 3.0, 1.0, 2.0, 3.0, 1.0, 2.0, 3.0, 3.0, "a\u00c8b", 11.0, true }, results[..15]);
+        Assert.Equal("payload", ((LuaFunction)results[15]).Call(Signed("payload"))[0]);
+    }
 }

@@ -1,13 +1,17 @@
 // Replacement for XLua's ObjectTranslator, ObjectTranslatorPool and Utils, written from the generated
 // wraps in src/XLua/CSObjectWrap. A type with a wrap is reached through it (its __Register fills a
 // WrapInfo once); every other public type through MoonSharp's reflection interop. Lua functions and
-// tables convert to LuaFunction, LuaTable and every delegate type the C# side takes.
+// tables convert to LuaFunction, LuaTable and every delegate type the C# side takes, and a delegate
+// reaches Lua as a function. Lua strings pass as byte arrays, and extension methods of the classes
+// marked for Lua are members of the types they extend.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text;
 using System.Threading;
 using MoonSharp.Interpreter;
 using MoonSharp.Interpreter.Interop;
@@ -219,6 +223,35 @@ namespace XLua
             return DynValue.NewCallback((context, args) => LuaCall.Run(this, f, args.GetArray()), f.Method.Name);
         }
 
+        /// <summary>
+        /// A C# method (or a delegate's Invoke) as XLua calls it: the arguments converted to its
+        /// parameters; the results are its return value, if it has one, then each ref and out value.
+        /// </summary>
+        internal static LuaDLL.lua_CSFunction Method(MethodInfo method, object target = null)
+        {
+            var parameters = method.GetParameters();
+            return L =>
+            {
+                var call = LuaCall.Get(L);
+                var args = parameters.Select(p => call.translator.ToClr(call.Arg(p.Position + 1), p.ParameterType.IsByRef ? p.ParameterType.GetElementType() : p.ParameterType)).ToArray();
+                object result;
+                try
+                {
+                    result = method.Invoke(target, args);
+                }
+                catch (TargetInvocationException e)
+                {
+                    return LuaDLL.Lua.luaL_error(L, "c# exception:" + e.InnerException);
+                }
+                if (method.ReturnType != typeof(void))
+                {
+                    call.results.Add(call.translator.ToLua(result));
+                }
+                call.results.AddRange(parameters.Where(p => p.ParameterType.IsByRef).Select(p => call.translator.ToLua(args[p.Position])));
+                return call.results.Count;
+            };
+        }
+
         /// <summary>The table behind CS.a.b: a type of that name when there is one, else a deeper namespace.</summary>
         internal DynValue Namespace(string path)
         {
@@ -360,9 +393,21 @@ namespace XLua
         internal static void Add(Type type, WrapInfo wrap)
         {
             wraps[type] = wrap;
-            var standard = UserData.RegisterType(type);
-            UserData.UnregisterType(type);
-            UserData.RegisterType(type, new WrapDescriptor(wrap, standard));
+        }
+
+        private static WrapInfo Wrap(Type type)
+        {
+            WrapInfo wrap;
+            if (!wraps.TryGetValue(type, out wrap))
+            {
+                wraps[type] = wrap = new WrapInfo();
+            }
+            return wrap;
+        }
+
+        private static int Depth(Type type)
+        {
+            return type == null ? 0 : 1 + Depth(type.BaseType);
         }
 
         internal static void EnsureLoaded()
@@ -390,13 +435,41 @@ namespace XLua
                         LuaCall.Run(registrar, L => { register.Invoke(null, new object[] { L }); return 0; }, new DynValue[0], new WrapInfo());
                     }
                 }
+                // The extension methods of the static classes marked for Lua are class fields of their
+                // class and members of every type they extend; on a type, the most derived one wins.
+                var extensions = assemblies.SelectMany(a => a.GetExportedTypes())
+                    .Where(t => t.IsAbstract && t.IsSealed && (t.IsDefined(typeof(LuaCallCSharpAttribute)) || t.IsDefined(typeof(ReflectionUseAttribute))))
+                    .SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.Static)).Where(m => m.IsDefined(typeof(ExtensionAttribute))).ToList();
+                foreach (var method in extensions)
+                {
+                    Wrap(method.DeclaringType).classFields[method.Name] = ObjectTranslator.Method(method);
+                }
+                foreach (var type in assemblies.SelectMany(a => a.GetExportedTypes()).Where(t => !t.ContainsGenericParameters))
+                {
+                    foreach (var method in extensions.Where(m => m.GetParameters()[0].ParameterType.IsAssignableFrom(type)).OrderBy(m => Depth(m.GetParameters()[0].ParameterType)))
+                    {
+                        Wrap(type).methods[method.Name] = ObjectTranslator.Method(method);
+                    }
+                }
+                foreach (var pair in wraps)
+                {
+                    var standard = UserData.RegisterType(pair.Key);
+                    UserData.UnregisterType(pair.Key);
+                    UserData.RegisterType(pair.Key, new WrapDescriptor(pair.Value, standard));
+                }
                 var converters = Script.GlobalOptions.CustomConverters;
                 converters.SetScriptToClrCustomConversion(DataType.Table, typeof(LuaTable), v => new LuaTable(v.Table));
                 converters.SetScriptToClrCustomConversion(DataType.Function, typeof(LuaFunction), v => new LuaFunction(v));
+                // A Lua string is its bytes: a byte[] reaches Lua one char per byte, as string.char
+                // makes it; a string with a char above 255 (text from the source) gives its UTF-8.
+                converters.SetScriptToClrCustomConversion(DataType.String, typeof(byte[]), v => v.String.Any(c => c > 255) ? Encoding.UTF8.GetBytes(v.String) : Encoding.Latin1.GetBytes(v.String));
+                converters.SetClrToScriptCustomConversion(typeof(byte[]), (script, bytes) => DynValue.NewString(Encoding.Latin1.GetString((byte[])bytes)));
                 foreach (var delegateType in assemblies.SelectMany(DelegateTypes).Distinct())
                 {
                     var make = DelegateBridge.Factory(delegateType);
+                    var invoke = delegateType.GetMethod("Invoke");
                     converters.SetScriptToClrCustomConversion(DataType.Function, delegateType, v => make(new LuaFunction(v)));
+                    converters.SetClrToScriptCustomConversion(delegateType, (script, d) => ObjectTranslator.Of(script).Function(ObjectTranslator.Method(invoke, d)));
                 }
             }
         }
