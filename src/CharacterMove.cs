@@ -301,6 +301,7 @@ public class CharacterMove : MonoBehaviour
         }
         else 
         {
+            _Target = null;
             _endMovePos = pos;
         }
 

@@ -93,7 +93,7 @@ public class FightScenePoint : MonoBehaviour
     /// <returns></returns>
     private static Vector3 WorldToFightPoint(Vector3 worldPoint, Vector3 CenterPoint, Quaternion qua)
     {
-        return qua * (worldPoint - CenterPoint);
+        return Quaternion.Inverse(qua) * (worldPoint - CenterPoint);
     }
 
     /// <summary>

@@ -29,7 +29,7 @@ public class BattleTests : SceneTest
     [Fact]
     public void WavePointsAnswerTheQueries()
     {
-        WavePoints();
+        var points = WavePoints();
         float x = -1, z = -1, y = 0, w = 0;
         Assert.True(FightScenePoint.GetCurPointVec(1, ref x, ref z));
         Assert.False(FightScenePoint.GetCurPointVec(2, ref x, ref z));
@@ -50,6 +50,14 @@ public class BattleTests : SceneTest
         var turn = FightScenePoint.GetMoveToNextPointlist(3, new Vector3(10, 0, 0), new Vector3(20, 0, -6));
         Assert.Equal(new[] { new Vector3(20, 0, -6), new Vector3(19.375f, 0, -3.375f) }, turn.GetRange(0, 2));
         Assert.Equal(4, turn.Count);
+
+        // At a wave turned 30 degrees, the gap is measured along the wave's own x axis.
+        points.transform.Find("3").localEulerAngles = new Vector3(0, 30, 0);
+        typeof(FightScenePoint).GetMethod("OnDrawGizmos", Private).Invoke(points, null);
+        var centre = new Vector3(20, 0, -6);
+        var turned = FightScenePoint.GetCurQuaternion(3);
+        Assert.Equal(3, FightScenePoint.GetFightXdis(3, centre, centre + turned * Vector3.right * 3), 4);
+        Assert.Equal(0, FightScenePoint.GetFightXdis(3, centre, centre + turned * Vector3.forward * 2), 4);
     }
 
     private static void MoveFrames(CharacterMove unit, int frames, bool toNext = false)
@@ -87,6 +95,10 @@ public class BattleTests : SceneTest
         Assert.False(rvo.locked);
         MoveFrames(unit, 200);
         Assert.True((unit.transform.position - target.transform.position).magnitude < 0.1f);
+        // A move to a point forgets the target of the move before it.
+        unit.MoveToVec(new Vector3(0, 0, 4));
+        MoveFrames(unit, 200);
+        Assert.True((unit.transform.position - new Vector3(0, 0, 4)).magnitude < 0.1f);
 
         unit.MoveToNext(3, 20, -6);
         unit.MoveToVec(Vector3.zero);
