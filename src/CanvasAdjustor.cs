@@ -92,7 +92,7 @@ public class CanvasAdjustor : MonoBehaviour
             if (camera != null)
             {
                 // 16:9规格的可视宽度
-                float safeAreaWidth = Mathf.Floor(Screen.height / 9 * 16);
+                float safeAreaWidth = Mathf.Floor(Screen.height / 9f * 16);
                 Debug.Log("safeAreaWidth:" + safeAreaWidth);
                 float xOffset = (Screen.width - safeAreaWidth) / 2.0f;
                 // Camera is pillarboxed to a centered 16:9 viewport; with 2436 by 1125 the rect
@@ -110,7 +110,7 @@ public class CanvasAdjustor : MonoBehaviour
                 MaskRT1.sizeDelta = new Vector2(safeWidth, MaskRT1.sizeDelta.y);
                 MaskRT2.sizeDelta = new Vector2(safeWidth, MaskRT2.sizeDelta.y);
 
-                float MaskHeight = Screen.height * 1136 / Screen.width;
+                float MaskHeight = Screen.height * 1136f / Screen.width;
                 // Mask height scaled by 335/640 of the reference height: 2436 by 1125 gives about
                 // 524.6, then about 274.6.
                 float shortenHeight = MaskHeight * 335 / 640;

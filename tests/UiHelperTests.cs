@@ -155,23 +155,25 @@ public class UiHelperTests : SceneTest
     }
 
     [Theory]
-    [InlineData(2436, 1125)]
-    [InlineData(1920, 1080)]
-    public void CanvasAdjustorPillarboxesWideScreens(int width, int height)
+    [InlineData(2436, 1125, 2000, 274.61)]
+    [InlineData(2992, 1344, 2389, 267.10)]
+    [InlineData(1920, 1080, 1920, 300)]
+    public void CanvasAdjustorPillarboxesWideScreens(int width, int height, int view, double maskHeight)
     {
         Screen.SetResolution(width, height, true);
         EngineHost.SetLayerName(8, "Mask");
         Camera camera, maskCamera;
         var root = UiRoot(out camera, out maskCamera);
         root.AddComponent<CanvasAdjustor>();
-        var wide = width == 2436;
+        var wide = view < width;
+        var xOffset = (width - view) / 2f;
 
         var ui = root.transform.Find("UILayer");
         Assert.Equal(wide, root.GetComponent<CanvasAdjustor>().isApplySafeViewPort);
-        Assert.Equal(wide ? 218f / 2436 : 0, camera.rect.x, 5);
-        Assert.Equal(wide ? 2000f / 2436 : 1, camera.rect.width, 5);
-        Assert.Equal(wide ? 218f * 1136 / 2436 : 50, ((RectTransform)root.transform.Find("MaskLayer/Guide_Make_2")).sizeDelta.x, 3);
-        Assert.InRange(((RectTransform)root.transform.Find("MaskLayer/Guide_Make_1/imgMaskFake_1")).sizeDelta.y, wide ? 274 : 300, wide ? 275 : 300);
+        Assert.Equal(xOffset / width, camera.rect.x, 5);
+        Assert.Equal((float)view / width, camera.rect.width, 5);
+        Assert.Equal(wide ? xOffset * 1136 / width : 50, ((RectTransform)root.transform.Find("MaskLayer/Guide_Make_2")).sizeDelta.x, 3);
+        Assert.Equal(maskHeight, ((RectTransform)root.transform.Find("MaskLayer/Guide_Make_1/imgMaskFake_1")).sizeDelta.y, 2);
         Assert.Same(wide ? maskCamera : camera, ui.GetComponent<Canvas>().worldCamera);
         Assert.Equal(wide ? 8 : 0, ui.gameObject.layer);
         Assert.Equal(new float[] { wide ? 1 : 0, wide ? 1 : 0, 0 }, root.GetComponentsInChildren<CanvasScaler>().Select(s => s.matchWidthOrHeight));
