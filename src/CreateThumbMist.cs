@@ -95,13 +95,13 @@ public class CreateThumbMist : MonoBehaviour {
 						color = new Color( 0.73f,0.81f,0.83f,0.4f); 
 					}
 
-					// (h-i)/2 flips rows because texture row 0 is at the bottom.
-					g1.SetPixel(j/2,(h-i)/2, color);
+					// (h-2-i)/2 flips rows because texture row 0 is at the bottom.
+					g1.SetPixel(j/2,(h-2-i)/2, color);
 				} 
 				else
 				{
 					color = new Color( 0.73f,0.81f,0.83f,0.4f); 
-					g1.SetPixel(j/2,(h-i)/2, color);
+					g1.SetPixel(j/2,(h-2-i)/2, color);
 				}
 
 

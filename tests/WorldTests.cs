@@ -69,8 +69,8 @@ public class WorldTests : SceneTest
         var texture = thumb.GetComponent<Image>().sprite.texture;
         Assert.Equal(8, texture.width);
         Assert.Equal(8, texture.height);
-        Assert.Equal(0, texture.GetPixel(1, 6).a);   // (2, 4)
-        Assert.Equal(0, texture.GetPixel(3, 0).a);   // (6, 0), whose row 8 wraps to 0
-        Assert.Equal(0.4f, texture.GetPixel(2, 6).a, 3);
+        Assert.Equal(0, texture.GetPixel(1, 5).a);   // (2, 4)
+        Assert.Equal(0, texture.GetPixel(3, 7).a);   // (6, 0), on the top row
+        Assert.Equal(0.4f, texture.GetPixel(2, 5).a, 3);
     }
 }
