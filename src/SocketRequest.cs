@@ -154,6 +154,11 @@ public class SocketRequest {
             {
                 this.OnReceive(byteBuffer, bytesRead);
             }
+            else
+            {
+                // 0 bytes is the end of the stream: the server closed the connection.
+                throw new System.IO.EndOfStreamException();
+            }
 
             // thread signals
             lock (client.GetStream())

@@ -95,6 +95,15 @@ public class NetworkTests : SceneTest
         server.Close();
         Assert.True(RunUntil(() => events.Contains(3)));
         Assert.False(network.socketIsConnected());
+
+        // A normal close ends the stream: the game goes on and hears 3 as well.
+        events.Clear();
+        server = ConnectToServer(listener);
+        server.Shutdown(SocketShutdown.Both);
+        server.Close();
+        Assert.True(RunUntil(() => events.Contains(3)));
+        Assert.False(network.socketIsConnected());
+        Frames(2);
         listener.Stop();
     }
 
