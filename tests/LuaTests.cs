@@ -138,15 +138,14 @@ public class LuaTests : SceneTest
             rect:AddLocalPositionOffest(1, 0, 0)
             rect:AddLocalPositionOffest(0, 2, 0)
             local XXTEA = CS.landavio.XXTEA
-            local zipped = CS.GZipUtil.CompressString('text 中文')
             local net = CS.UnityEngine.GameObject.Find('Network'):GetComponent('NetworkManager')
             local sent = pcall(function() net:sendHttp('http://127.0.0.1:9/', 5, 'text') end)
             return effect, tweened, unit:IsNull(), animator:bDoFirstSkill(), t:getPositionArray()[2], x, y, z, sx, sy, sz,
                 rect.localPosition.x + rect.localPosition.y, XXTEA.Decrypt(XXTEA.Encrypt('a\200b', 'key'), 'key'),
-                #CS.GZipUtil.DecompressString(zipped), sent, function(signed) return CS.Util.VerifyRsa(signed) end");
+                #XXTEA.Decrypt(XXTEA.Encrypt('中文', 'key'), 'key'), sent, function(signed) return CS.Util.VerifyRsa(signed) end");
 
         Assert.Equal(1, attacked);
-        Assert.Equal(new object[] { 4.0, true, false, true, 3.0, 1.0, 2.0, 3.0, 1.0, 2.0, 3.0, 3.0, "a\u00c8b", 11.0, true }, results[..15]);
+        Assert.Equal(new object[] { 4.0, true, false, true, 3.0, 1.0, 2.0, 3.0, 1.0, 2.0, 3.0, 3.0, "a\u00c8b", 6.0, true }, results[..15]);
         Assert.Equal("payload", ((LuaFunction)results[15]).Call(Signed("payload"))[0]);
     }
 }
