@@ -121,6 +121,7 @@ public class LuaTests : SceneTest
 
         var results = LuaManager.luaEnv.DoString(@"
             local unit = CS.UnityEngine.GameObject.Find('Unit')
+            CS.UnityEngine.GameObject('Made')
             local callback = unit:GetComponent('AniCallback')
             callback.OnAttack()
             callback:SetPlayEffectAct(function(index) effect = index end)
@@ -145,6 +146,7 @@ public class LuaTests : SceneTest
                 #XXTEA.Decrypt(XXTEA.Encrypt('中文', 'key'), 'key'), sent, function(signed) return CS.Util.VerifyRsa(signed) end");
 
         Assert.Equal(1, attacked);
+        Assert.NotNull(GameObject.Find("Made"));
         Assert.Equal(new object[] { 4.0, true, false, true, 3.0, 1.0, 2.0, 3.0, 1.0, 2.0, 3.0, 3.0, "a\u00c8b", 6.0, true }, results[..15]);
         Assert.Equal("payload", ((LuaFunction)results[15]).Call(Signed("payload"))[0]);
     }

@@ -300,10 +300,10 @@ namespace XLua
                     var f = field.Value as LuaDLL.lua_CSFunction;
                     table.Set(field.Key, f != null ? Function(f) : ToLua(field.Value));
                 }
-                if (wrap.creator != null)
-                {
-                    meta.Set("__call", Function(wrap.creator));
-                }
+            }
+            if (wrap?.creator != null)
+            {
+                meta.Set("__call", Function(wrap.creator));
             }
             else if (statics.Type == DataType.UserData)
             {
