@@ -135,11 +135,12 @@ public class VersionCheck : MonoBehaviour
         var result = ver.Compare(updateVer);
         //包内版本号大, 直接重命名用更新目录, 保证新资源被加载【资源更新重启解决】
         //包内版本号小, 热更新保证被加压到更新目录即可【更新重启游戏解决】
-        if (result < 0)
+        if (result < 0 && Directory.Exists(UpdatePath))
         {
             // A rename is quick and frees the update path at once; the slow delete of the moved
             // tree runs on a thread.
             var oldDic = new DirectoryInfo(UpdatePath);
+            FileUtil.DeleteDir(DelUpdatePath);
             oldDic.MoveTo(DelUpdatePath);
             var t = new Thread(DeleteUpdate);
             t.Start();
@@ -163,6 +164,7 @@ public class VersionCheck : MonoBehaviour
             var updateDir = new DirectoryInfo(UpdatePath);
             if (updateDir.Exists)
             {
+                FileUtil.DeleteDir(DelUpdatePath);
                 updateDir.MoveTo(DelUpdatePath);
                 var thread = new Thread(DeleteUpdate);
                 thread.Start();
@@ -174,9 +176,10 @@ public class VersionCheck : MonoBehaviour
 
         // Negative when the installed app version is higher than the one the update was made for.
         var offset = Compare(Application.version, appVer.appVer);
-        if (offset < 0)
+        if (offset < 0 && Directory.Exists(UpdatePath))
         {
             var oldDic = new DirectoryInfo(UpdatePath);
+            FileUtil.DeleteDir(DelUpdatePath);
             oldDic.MoveTo(DelUpdatePath);
             var t = new Thread(DeleteUpdate);
             t.Start();

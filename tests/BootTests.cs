@@ -26,8 +26,14 @@ public class BootTests : SceneTest
     [InlineData(true, "1.0.2", "1.0.2", "1.0.0", true)]   // the same version
     [InlineData(true, "1.0.2", "1.0.2", "0.9.0", false)]  // made for an older app version
     [InlineData(false, "1.0.1", "1.0.2", "1.0.0", true)]  // an unsigned version file is ignored
-    public void VersionCheckKeepsOrDropsTheUpdateFolder(bool signed, string updateVer, string builtinVer, string appVer, bool kept)
+    [InlineData(true, "1.0.1", "1.0.2", "0.9.0", false)]  // an app update whose built-in version is newer as well
+    [InlineData(true, "1.0.1", "1.0.2", "1.0.0", false, true)]  // a delete folder left by an interrupted start
+    public void VersionCheckKeepsOrDropsTheUpdateFolder(bool signed, string updateVer, string builtinVer, string appVer, bool kept, bool leftover = false)
     {
+        if (leftover)
+        {
+            WriteFile(Path.Combine(Application.persistentDataPath, "update_del", "old"), new byte[1]);
+        }
         var versionJson = "{\"ver\":\"" + updateVer + "\"}";
         WriteFile(Path.Combine(UpdatePath, "version"), signed ? Signed(versionJson) : System.Text.Encoding.UTF8.GetBytes(versionJson));
         WriteFile(Path.Combine(UpdatePath, "appVersion"), System.Text.Encoding.UTF8.GetBytes("{\"appVer\":\"" + appVer + "\"}"));
