@@ -91,7 +91,12 @@ public class SocketRequest {
     }
 
     private void OnAsyncConnect(IAsyncResult asr) {
-        client.EndConnect(asr);
+        try {
+            client.EndConnect(asr);
+        } catch (Exception e) {
+            // NetworkManager's connect timeout calls ConnectFail, which reports 2.
+            return;
+        }
         client.GetStream().BeginRead(byteBuffer, 0, MAX_READ, new AsyncCallback(OnAsyncRead), null);
       
         if (this.IsConnected) {

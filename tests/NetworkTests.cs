@@ -86,6 +86,7 @@ public class NetworkTests : SceneTest
         network.Connect("127.0.0.1", FreePort(), events.Add);
         Assert.True(RunUntil(() => events.Count > 0, 0.1f));
         Assert.Equal(new[] { 2 }, events);
+        Assert.False(Logged("Exception"));
 
         events.Clear();
         var listener = new TcpListener(IPAddress.Loopback, 0);
