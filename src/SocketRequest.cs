@@ -228,7 +228,7 @@ public class SocketRequest {
     }
 
     public void Close() {
-        if (IsConnected) {
+        if (client != null) {
             client.Close();
         }
         client = null;
