@@ -36,7 +36,10 @@ public class FogOfWarManager : MonoBehaviour
         m_roundKeyArray = new string[]{ "left", "right", "top", "bottom" };
 
         // Requires child objects FogOfWarLayer and terrain_1..terrain_4 under this transform.
-        m_fogOfWar = transform.Find("FogOfWarLayer").gameObject.AddComponent<FogOfWar>();
+        if (m_fogOfWar == null)
+        {
+            m_fogOfWar = transform.Find("FogOfWarLayer").gameObject.AddComponent<FogOfWar>();
+        }
 
         m_terrainTransArray = new Transform[4];
         Transform tf;

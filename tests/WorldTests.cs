@@ -53,6 +53,10 @@ public class WorldTests : SceneTest
         fog.refresh(3, 4);
         Assert.Equal(255, ((Color32)texture.GetPixel(270, 238)).a);
         Assert.Equal(0, ((Color32)texture.GetPixel(274, 238)).a);
+
+        fog.enabled = false;
+        fog.enabled = true;
+        Assert.Single(layer.GetComponents<FogOfWar>());
     }
 
     [Fact]
