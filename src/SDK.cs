@@ -303,11 +303,8 @@ public class SDK : MonoBehaviour
     {
         return SDKInterface.Instance.getPayState();
     }
-    /// <summary>
-    /// The returned app id is discarded here.
-    /// </summary>
-    public void getAppId()
+    public string getAppId()
     {
-        SDKInterface.Instance.getAppId();
+        return SDKInterface.Instance.getAppId();
     }
 }

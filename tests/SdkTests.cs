@@ -70,7 +70,7 @@ public class SdkTests : SceneTest
     [Fact]
     public void EventsReachTheActivityWithTheirArguments()
     {
-        Lua(@"
+        var appId = Lua(@"
             sdk:initPlayerData('{""lv"":3}')
             sdk:sendFBPurchaseEvent(4.99, 100)
             sdk:sendFBGuideCompleteEvent('guide1')
@@ -93,5 +93,6 @@ public class SdkTests : SceneTest
             Assert.True(Logged(Activity + call), call);
         }
         Assert.True(Logged("JAVA SDKInit:setCode:srv2"));
+        Assert.Equal(new object[] { "" }, appId);
     }
 }

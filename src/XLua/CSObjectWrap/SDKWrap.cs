@@ -646,10 +646,9 @@ namespace XLua.CSObjectWrap
             ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
             SDK gen_to_be_invoked = (SDK)translator.FastGetCSObj(L, 1);
             try {
-                // The result of getAppId is discarded and nothing is pushed, so Lua receives no
-                // return value from this call.
-                gen_to_be_invoked.getAppId();
-                return 0;
+                string gen_ret = gen_to_be_invoked.getAppId();
+                LuaAPI.lua_pushstring(L, gen_ret);
+                return 1;
             } catch (System.Exception gen_e) {
                 return LuaAPI.luaL_error(L, "c# exception:" + gen_e);
             }
