@@ -511,6 +511,10 @@ public class AutoSpriteSizeByText_CityUI : MonoBehaviour
             {
                 flagBgRenderer.gameObject.SetActive(true);
             }
+            if (!flagIconRenderer.gameObject.activeSelf)
+            {
+                flagIconRenderer.gameObject.SetActive(true);
+            }
         }
         else
         {

@@ -226,6 +226,8 @@ public class UiTests : SceneTest
         cityFit.SetText("Town", false);
         Assert.Equal(0, city.transform.localPosition.x);
         Assert.False(cityFit.flagIconRenderer.gameObject.activeSelf);
+        cityFit.SetText("Town");
+        Assert.True(cityFit.flagIconRenderer.gameObject.activeSelf);
     }
 
     [Fact]
