@@ -74,20 +74,21 @@ public class HttpRequest {
 		if (data != null) {
 			packetSize += data.Length;
 		}
-		stream.WriteByte((byte) ((packetSize >> 8) & 0XFF));
-		stream.WriteByte((byte) ((packetSize >> 0) & 0XFF));
-		stream.WriteByte((byte) ((entry.protocol >> 8) & 0XFF));
-		stream.WriteByte((byte) ((entry.protocol >> 0) & 0XFF));
 		// session
 		String session = entry.session;
 		if (session == null) {
 			session = String.Empty;
 		}
-		stream.WriteByte((byte) ((session.Length >> 8) & 0XFF));
-		stream.WriteByte((byte) ((session.Length >> 0) & 0XFF));
-		if (session.Length > 0) {
-			packetSize += session.Length;
-			stream.Write(System.Text.Encoding.UTF8.GetBytes(session), 0, session.Length);
+		byte[] sessionBytes = System.Text.Encoding.UTF8.GetBytes(session);
+		packetSize += sessionBytes.Length;
+		stream.WriteByte((byte) ((packetSize >> 8) & 0XFF));
+		stream.WriteByte((byte) ((packetSize >> 0) & 0XFF));
+		stream.WriteByte((byte) ((entry.protocol >> 8) & 0XFF));
+		stream.WriteByte((byte) ((entry.protocol >> 0) & 0XFF));
+		stream.WriteByte((byte) ((sessionBytes.Length >> 8) & 0XFF));
+		stream.WriteByte((byte) ((sessionBytes.Length >> 0) & 0XFF));
+		if (sessionBytes.Length > 0) {
+			stream.Write(sessionBytes, 0, sessionBytes.Length);
 		}
 		// body
 		if (data != null) {
