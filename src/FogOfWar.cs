@@ -98,12 +98,12 @@ public class FogOfWar : MonoBehaviour
         // Turns an offset from the layer centre into 0..1 texture space. With scale 256, an offset
         // of 64 gives 0.75. Points outside are ignored.
         tx = (tx/transform.localScale.x) + 0.5f;
-        if(tx < 0f || tx > 1f){
+        if(tx < 0f || tx >= 1f){
             return;
         }
 
         tz = (tz/transform.localScale.y) + 0.5f;
-        if (tz < 0f || tz > 1f)
+        if (tz < 0f || tz >= 1f)
         {
             return;
         }
