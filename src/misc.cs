@@ -440,7 +440,7 @@ public class AnimationRect : MonoBehaviour {
 	}
 }
 
-public class AnimationRectData : MonoBehaviour
+public class AnimationRectData
 {
 	public Material  material ;
 	public Vector3 startPos = Vector3.one;
