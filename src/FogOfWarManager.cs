@@ -156,13 +156,13 @@ public class FogOfWarManager : MonoBehaviour
     {
         // Packs the tile into tx*10000+tz, then splits it into a key and a bit. Tile (3,70) gives
         // 30070, key 469, bit 54.
-        int wca = tx * 10000 + tz;
-        int fogOfWarValueKey = (int)Mathf.Floor(wca / WORLD_TERRAIN_HALF_SIZE);
+        int single = tx * 10000 + tz;
+        int fogOfWarValueKey = (int)Mathf.Floor(single / WORLD_TERRAIN_HALF_SIZE);
         if (m_fogDataMap.ContainsKey(fogOfWarValueKey.ToString()))
         {
             long fogOfWarValue = m_fogDataMap[fogOfWarValueKey.ToString()];
-            int anotherC = (int)(wca % WORLD_TERRAIN_HALF_SIZE);
-            ulong bitValue = WorldUtil.R_Shift(fogOfWarValue, anotherC);
+            int bit = single % WORLD_TERRAIN_HALF_SIZE;
+            ulong bitValue = WorldUtil.R_Shift(fogOfWarValue, bit);
             // The tile counts as open only when the shifted value equals exactly 1.
             return (bitValue == 1);
         }
@@ -171,8 +171,8 @@ public class FogOfWarManager : MonoBehaviour
 
     void setAlpha(int index, float tx, float tz, LinkedList<string[]> roundOpenArray, int value){
         // Tiles are 2 units wide and z runs negative, so tile (3,4) is centred at world (7,-9).
-        float baseW = 2 * tx + 1;
-        float baseH = -2 * tz - 1;
+        float baseW = TILE_SIZE * tx + 1;
+        float baseH = -TILE_SIZE * tz - 1;
         float xAxisDist = baseW - m_fogOfWar.transform.position.x;    // 横轴距离(主角当前位置与terrain之间的距离)
         float zAxisDist = baseH - m_fogOfWar.transform.position.z;    // 纵轴距离(主角当前位置与terrain之间的距离)
 
@@ -183,9 +183,7 @@ public class FogOfWarManager : MonoBehaviour
     /// Tile corner in world space: tile (3,4) gives (6,0,-8).
     /// </summary>
     Vector3 getXzByTxz(int tx, int tz){
-        int wca = tx * 2;
-        int wcb = tz * 2;
-        return new Vector3(wca, 0, -wcb);
+        return new Vector3(tx * TILE_SIZE, 0, -tz * TILE_SIZE);
     }
 
     // 获取世界地图格子所在地图的区域的编码
