@@ -191,13 +191,13 @@ public class FogOfWar : MonoBehaviour
                 {
                     // "bottom" maps to the top row and "top" to the bottom row, because tile z
                     // grows toward negative world z.
-                    int col = roundOpen[0] == "bottom" ? top : bottom;
+                    int row = roundOpen[0] == "bottom" ? top : bottom;
                     minC = left;
                     maxCb = right;
 
                     for (cs = minC; cs <= maxCb; ++cs)
                     {
-                        r = col;
+                        r = row;
                         if (r >= 0 && r <= maxR && cs >= 0 && cs <= maxC)
                         {
                             byte alphaValue = 255;
@@ -249,8 +249,8 @@ public class FogOfWar : MonoBehaviour
             return;
         }
 
-        int textureHeight = (int)m_fogOfWarTexture.height;
-        int textureWidth = (int)m_fogOfWarTexture.width;
+        int textureHeight = m_fogOfWarTexture.height;
+        int textureWidth = m_fogOfWarTexture.width;
         int totalSize = textureHeight * textureWidth;
         // Reuses the buffer while the texture size is unchanged.
         if (m_fogOfWarColorBuffer == null || m_fogOfWarColorBuffer.Length != totalSize)
