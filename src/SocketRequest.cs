@@ -15,7 +15,7 @@ public class SocketRequest {
     private ByteStream streamSend;
     private ByteStream streamRecive;
     private ReceiveMsg receiveMsg;
-    private byte[] byteBuffer = new byte[1024];
+    private byte[] byteBuffer = new byte[MAX_READ];
     private Action<int> socketEventNotify;
 
     public SocketRequest(ReceiveMsg receiveMsg){
@@ -187,7 +187,6 @@ public class SocketRequest {
         streamRecive.Append(bytes, 0, length);
         streamRecive.SeekToBegin();
         
-        long len = streamRecive.Length;
         //prepare read header
         while (streamRecive.Avilable >= SOCKET_RECEIVE_MIN_LEN) {
             int packetLen = streamRecive.ReadInt();
