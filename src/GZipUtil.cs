@@ -19,7 +19,6 @@ public class GZipUtil
         DeflaterOutputStream zipStream = new DeflaterOutputStream(ms);
 
         byte[] bts = System.Text.Encoding.UTF8.GetBytes(rawData);
-        int rawSize = bts.Length;
         zipStream.Write(bts, 0, bts.Length);
         // Finish writes the remaining data and the trailer. MemoryStream.ToArray still works after
         // Close.

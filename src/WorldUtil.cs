@@ -73,7 +73,7 @@ public class WorldUtil{
 		
 		for(int i = 1;i <= offset;i ++)
 		{
-			_num = (System.UInt64)(_num/2); 
+			_num = _num/2; 
 		}
 		
 		_num %= 2;
