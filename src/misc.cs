@@ -394,28 +394,28 @@ public class AnimationRect : MonoBehaviour {
 		float hypotenuse = Mathf.Sqrt(Mathf.Pow((datas[idx].startPos.x-datas[idx].endPos.x),2) + Mathf.Pow((datas[idx].startPos.z-datas[idx].endPos.z),2));
 		
 		
-		float cosVal = Mathf.Asin(Mathf.Abs(datas[idx].startPos.z-datas[idx].endPos.z) / hypotenuse);
+		float radian = Mathf.Asin(Mathf.Abs(datas[idx].startPos.z-datas[idx].endPos.z) / hypotenuse);
 		// Converts radians to degrees.
-		float radian = (cosVal * 180.0f) / 3.1415927f;
+		float degree = (radian * 180.0f) / Mathf.PI;
 		
 		// 象限
 		if (datas[idx].endPos.x - datas[idx].startPos.x >= 0 && datas[idx].endPos.z - datas[idx].startPos.z >= 0)
 		{
-			radian = -radian + 90;
+			degree = -degree + 90;
 		}
 		else if (datas[idx].endPos.x - datas[idx].startPos.x <= 0 && datas[idx].endPos.z - datas[idx].startPos.z >= 0)
 		{
-			radian = radian - 90;
+			degree = degree - 90;
 		}
 		else if (datas[idx].endPos.x - datas[idx].startPos.x <= 0 && datas[idx].endPos.z - datas[idx].startPos.z <= 0)
 		{
-			radian = -radian + 270;
+			degree = -degree + 270;
 		}
 		else if (datas[idx].endPos.x - datas[idx].startPos.x >= 0 && datas[idx].endPos.z - datas[idx].startPos.z <= 0)
 		{
-			radian = radian + 90;
+			degree = degree + 90;
 		}
-		return radian;
+		return degree;
 	}
 
 	public bool move
