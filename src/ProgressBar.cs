@@ -58,15 +58,15 @@ public class ProgressBar : MonoBehaviour
         else
         {
             //滚动
-            Vector2 size = bar.anchoredPosition;
+            Vector2 position = bar.anchoredPosition;
             // Any value other than "RL" slides to the right.
             if (lrDirection == "RL")
             {
                 //从右到左
                 pos = -pos;
             }
-            size.x = pos;
-            bar.anchoredPosition = size;
+            position.x = pos;
+            bar.anchoredPosition = position;
         }
     }
 
