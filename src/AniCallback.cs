@@ -29,11 +29,11 @@ public class AniCallback : MonoBehaviour {
     [HideInInspector]
     public bool m_bPause = false;
 
-    public void SetLuaEvent(Action att, Action dea, Action tes, Action pauseEnd)
+    public void SetLuaEvent(Action attack, Action deadEnd, Action toRest, Action pauseEnd)
     {
-        OnAttack = att;
-        OnDeadEnd = dea;
-        ToRestAct = tes;
+        OnAttack = attack;
+        OnDeadEnd = deadEnd;
+        ToRestAct = toRest;
         onPauseEnd = pauseEnd;
     }
 
