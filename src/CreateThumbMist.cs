@@ -59,7 +59,7 @@ public class CreateThumbMist : MonoBehaviour {
 
 		
 		/////////////////////////
-		Texture2D g1 =  new Texture2D(w / 2, h / 2);
+		Texture2D texture =  new Texture2D(w / 2, h / 2);
 
 		int opennum = 0;
 
@@ -96,24 +96,24 @@ public class CreateThumbMist : MonoBehaviour {
 					}
 
 					// (h-2-i)/2 flips rows because texture row 0 is at the bottom.
-					g1.SetPixel(j/2,(h-2-i)/2, color);
+					texture.SetPixel(j/2,(h-2-i)/2, color);
 				} 
 				else
 				{
 					color = new Color( 0.73f,0.81f,0.83f,0.4f); 
-					g1.SetPixel(j/2,(h-2-i)/2, color);
+					texture.SetPixel(j/2,(h-2-i)/2, color);
 				}
 
 
 			}
 		}
 		 
-		Sprite sprite = Sprite.Create(g1, new Rect(0,0,w / 2,h/2), new Vector2(0.5f, 0.5f));
+		Sprite sprite = Sprite.Create(texture, new Rect(0,0,w / 2,h/2), new Vector2(0.5f, 0.5f));
 
 		base.transform.GetComponent<Image>().sprite = sprite;
 
 
-		g1.Apply();
+		texture.Apply();
 
 		return  opennum;
 	}
