@@ -29,20 +29,20 @@ class Ver
             return -1;
         }
 
-        var d = ver.Split('.');//老版本
-        var b = other.ver.Split('.');//新版本
+        var ov = ver.Split('.');//老版本
+        var nv = other.ver.Split('.');//新版本
 
         // Positive when other has more segments, whatever their values.
-        var n = b.Length - d.Length;
+        var n = nv.Length - ov.Length;
 
         if (n != 0)
         {
             return n;
         }
 
-        for (var i = 0; i < d.Length; ++i)
+        for (var i = 0; i < ov.Length; ++i)
         {
-            n = int.Parse(b[i]) - int.Parse(d[i]);
+            n = int.Parse(nv[i]) - int.Parse(ov[i]);
 
             if (n != 0)
             {
