@@ -168,7 +168,7 @@ public class LuaManager : MonoBehaviour
 
         data = landavio.XXTEA.Decrypt(data, XXTEA_KEY);
 
-        AssetBundleCreateRequest abc = AssetBundle.LoadFromMemoryAsync(data);
-        return abc.assetBundle;
+        AssetBundleCreateRequest request = AssetBundle.LoadFromMemoryAsync(data);
+        return request.assetBundle;
     }
 }
