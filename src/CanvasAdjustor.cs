@@ -73,9 +73,9 @@ public class CanvasAdjustor : MonoBehaviour
     {
         // Both ratios are rounded to two decimals so screens near 16:9 (1.78) are not treated as
         // wider.
-        float aspect = ((float)Screen.width) / ((float)Screen.height);
+        float aspect = (float)Screen.width / Screen.height;
         float staticRatio = float.Parse(aspect.ToString("f2"));      //保留两位小数
-        float designratio = float.Parse(((float)16 / 9).ToString("f2"));//保留两位小数
+        float designratio = float.Parse((16f / 9).ToString("f2"));//保留两位小数
 
         // 匹配16:9以上的机型
         if(staticRatio > designratio)
