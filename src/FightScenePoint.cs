@@ -270,9 +270,9 @@ public class FightScenePoint : MonoBehaviour
                 AllData[i].Quater = childTrans.rotation;
 
                 // The arrow points along the marker's forward turned -90 degrees about y.
-                var Qua = childTrans.rotation * Quaternion.Euler(new Vector3(0, -90, 0)) * Vector3.forward;
-                Gizmos.DrawLine(vec + Qua * 0.2f, vec + Qua * 2);
-                Gizmos.DrawWireSphere(vec + Qua * 2, 0.1F);
+                var dir = childTrans.rotation * Quaternion.Euler(new Vector3(0, -90, 0)) * Vector3.forward;
+                Gizmos.DrawLine(vec + dir * 0.2f, vec + dir * 2);
+                Gizmos.DrawWireSphere(vec + dir * 2, 0.1F);
             }
         }
     }
